@@ -1,82 +1,77 @@
 using UnityEngine;
 
 // The Unity editor's part: the scene that the scripts expect, in blank boxes.
-public class Arena
+public static class Arena
 {
-    public GameObject player;
-    public GameObject boss;
+    public static GameObject player, boss;
 
-    public static Arena Build(bool playerMovement = false)
+    public static void Build(bool playerMovement = false)
     {
         PlayerLoop.Reset();
-        var arena = new Arena();
         Box("Ground", null, new Vector3(0, -0.5f, 0), new Vector3(100, 1, 100));
 
+        player = Place("Player", null, new Vector3(0, 1, -7));
+        player.transform.localScale = new Vector3(1, 2, 1);
         if (playerMovement) {
-            arena.player = Box<CharacterController>("Player", null, new Vector3(0, 1, -7), new Vector3(1, 2, 1));
-            arena.player.AddComponent<PlayerMovement>();
+            player.AddComponent<CharacterController>();
+            player.AddComponent<PlayerMovement>();
         } else {
-            arena.player = Box("Player", null, new Vector3(0, 1, -7), new Vector3(1, 2, 1));
-            arena.player.AddComponent<Rigidbody>();
-            arena.player.AddComponent<Movement>();
+            player.AddComponent<Collider>();
+            player.AddComponent<Rigidbody>();
+            player.AddComponent<Movement>();
         }
-        var swordParent = new GameObject("PlayerSwordParent");
-        swordParent.transform.parent = arena.player.transform;
+        var swordParent = Place("PlayerSwordParent", player.transform, Vector3.zero);
         Blade("PlayerSword5", 7, swordParent.transform, new Vector3(-1.5f, 0, 0), new Vector3(1, 0.2f, 1));
-        arena.player.AddComponent<PlayerAbilities>().playerSwordParent = swordParent;
+        player.AddComponent<PlayerAbilities>().playerSwordParent = swordParent;
 
-        arena.boss = Box("Boss", null, new Vector3(0, 2, 0), new Vector3(3, 4, 3));
-        var body = arena.boss.AddComponent<Rigidbody>();
+        boss = Box("Boss", null, new Vector3(0, 2, 0), new Vector3(3, 4, 3));
+        var body = boss.AddComponent<Rigidbody>();
         body.mass = 30;
         body.drag = 3;
-        var abilities = arena.boss.AddComponent<BossAbilities>();
-        abilities.player = arena.player;
-
-        abilities.sword = new GameObject("Sword");
-        abilities.sword.transform.parent = arena.boss.transform;
+        var abilities = boss.AddComponent<BossAbilities>();
+        abilities.player = player;
+        abilities.sword = Place("Sword", boss.transform, Vector3.zero);
         abilities.sword.transform.localEulerAngles = new Vector3(16, -30, -16);
         Blade("BossSword3", 6, abilities.sword.transform, new Vector3(0, 0, 2.5f), new Vector3(1, 1, 3));
 
         // Each marker is three levels under the ring, 90° from the next.
-        var ring = new GameObject("Ring");
-        ring.transform.parent = arena.boss.transform;
-        ring.transform.localPosition = new Vector3(0, -1, 0);
+        var ring = Place("Ring", boss.transform, new Vector3(0, -1, 0));
         ring.AddComponent<CircleSpin>();
         abilities.fourSquares = new GameObject[4];
         for (int i = 0; i < 4; i++) {
-            var arm = new GameObject("Arm");
-            arm.transform.parent = ring.transform;
+            var arm = Place("Arm", ring.transform, Vector3.zero);
             arm.transform.localEulerAngles = new Vector3(0, i * 90, 0);
-            var hand = new GameObject("Hand");
-            hand.transform.parent = arm.transform;
-            abilities.fourSquares[i] = new GameObject("Marker");
-            abilities.fourSquares[i].transform.parent = hand.transform;
-            abilities.fourSquares[i].transform.localPosition = new Vector3(0, 0, 3);
+            abilities.fourSquares[i] = Place("Marker", Place("Hand", arm.transform, Vector3.zero).transform, new Vector3(0, 0, 3));
         }
 
-        abilities.square = Prefab(Blade("Square", 6, null, Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f)));
+        // Prefabs: templates for Instantiate, kept out of the scene so that their scripts don't run.
+        abilities.square = Blade("Square", 6, null, Vector3.zero, new Vector3(0.5f, 0.5f, 0.5f));
         abilities.square.AddComponent<Rigidbody>().useGravity = false;
-        abilities.outerExplosionObject = Prefab(Box("OuterExplosion", null, Vector3.zero, new Vector3(1, 0.1f, 1)));
+        abilities.outerExplosionObject = Box("OuterExplosion", null, Vector3.zero, new Vector3(1, 0.1f, 1));
         abilities.outerExplosionObject.GetComponent<Collider>().isTrigger = true;
-        abilities.innerExplosionObject = Prefab(Blade("InnerExplosion", 6, null, Vector3.zero, new Vector3(1, 0.1f, 1)));
-        abilities.outerExplosion = new GameObject("OuterExplosion");
-        abilities.innerExplosion = new GameObject("InnerExplosion");
-        return arena;
+        abilities.innerExplosionObject = Blade("InnerExplosion", 6, null, Vector3.zero, new Vector3(1, 0.1f, 1));
+        PlayerLoop.scene.RemoveAll(o => o == abilities.square || o == abilities.outerExplosionObject || o == abilities.innerExplosionObject);
+        abilities.outerExplosion = Place("OuterExplosion", null, Vector3.zero);
+        abilities.innerExplosion = Place("InnerExplosion", null, Vector3.zero);
     }
 
-    static GameObject Box<T>(string name, Transform parent, Vector3 localPosition, Vector3 localScale) where T : Collider, new()
+    static GameObject Place(string name, Transform parent, Vector3 localPosition)
     {
-        var box = new GameObject(name);
-        box.transform.parent = parent;
-        box.transform.localPosition = localPosition;
+        var gameObject = new GameObject(name);
+        gameObject.transform.parent = parent;
+        gameObject.transform.localPosition = localPosition;
+        return gameObject;
+    }
+
+    static GameObject Box(string name, Transform parent, Vector3 localPosition, Vector3 localScale)
+    {
+        var box = Place(name, parent, localPosition);
         box.transform.localScale = localScale;
-        box.AddComponent<T>();
+        box.AddComponent<Collider>();
         return box;
     }
 
-    static GameObject Box(string name, Transform parent, Vector3 localPosition, Vector3 localScale) => Box<Collider>(name, parent, localPosition, localScale);
-
-    // A trigger box that hits with the last digit of its name, on layer 6 the player, on layer 7 the boss.
+    // A trigger box that hits with the last digit of its name: on layer 6 the player, on layer 7 the boss.
     static GameObject Blade(string name, int layer, Transform parent, Vector3 localPosition, Vector3 localScale)
     {
         var blade = Box(name, parent, localPosition, localScale);
@@ -84,12 +79,5 @@ public class Arena
         blade.layer = layer;
         blade.AddComponent<OnHit>();
         return blade;
-    }
-
-    // A prefab: a template for Instantiate, kept out of the scene so that its scripts don't run.
-    static GameObject Prefab(GameObject template)
-    {
-        PlayerLoop.scene.Remove(template);
-        return template;
     }
 }

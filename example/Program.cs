@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 
 // The Unity player's part: plays typed lines "FRAMES KEY KEY…" and prints a status line after each.
-var arena = Arena.Build(args.Contains("PlayerMovement"));
+Arena.Build(args.Contains("PlayerMovement"));
 string line;
 while ((line = Console.ReadLine()) != null) {
     var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -13,8 +13,7 @@ while ((line = Console.ReadLine()) != null) {
         continue;
     }
     for (int i = 0; i < frames; i++) PlayerLoop.Frame(keys.Select(k => k.Value).ToArray());
-    var player = arena.player.transform;
-    var boss = arena.boss.transform;
-    Console.WriteLine($"t {Time.time:F2} | player {player.position} yaw {player.eulerAngles.y:F1} life {CharacterInfo.playerLife} | boss {boss.position} life {CharacterInfo.bossLife}"
-        + (PlayerLoop.scene.Contains(arena.boss) ? "" : " defeated"));
+    var player = Arena.player.transform;
+    Console.WriteLine($"t {Time.time:F2} | player {player.position} yaw {player.eulerAngles.y:F1} life {CharacterInfo.playerLife}"
+        + $" | boss {Arena.boss.transform.position} life {CharacterInfo.bossLife}" + (PlayerLoop.scene.Contains(Arena.boss) ? "" : " defeated"));
 }
