@@ -3,7 +3,7 @@ using UnityEngine;
 // The Unity editor's part: the scene that the scripts expect, in blank boxes.
 public static class Arena
 {
-    public static GameObject player, boss;
+    public static GameObject player, boss, camera;
 
     public static void Build(bool playerMovement = false)
     {
@@ -23,6 +23,8 @@ public static class Arena
         var swordParent = Place("PlayerSwordParent", player.transform, Vector3.zero);
         Blade("PlayerSword5", 7, swordParent.transform, new Vector3(-1.5f, 0, 0), new Vector3(1, 0.2f, 1));
         player.AddComponent<PlayerAbilities>().playerSwordParent = swordParent;
+        camera = Place("Main Camera", null, new Vector3(0, 6, -17));
+        camera.AddComponent<CameraRotation>().player = player;
 
         boss = Box("Boss", null, new Vector3(0, 2, 0), new Vector3(3, 4, 3));
         var body = boss.AddComponent<Rigidbody>();

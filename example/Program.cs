@@ -15,5 +15,6 @@ while ((line = Console.ReadLine()) != null) {
     for (int i = 0; i < frames; i++) PlayerLoop.Frame(keys.Select(k => k.Value).ToArray());
     var player = Arena.player.transform;
     Console.WriteLine($"t {Time.time:F2} | player {player.position} yaw {player.eulerAngles.y:F1} life {CharacterInfo.playerLife}"
-        + $" | boss {Arena.boss.transform.position} life {CharacterInfo.bossLife}" + (PlayerLoop.scene.Contains(Arena.boss) ? "" : " defeated"));
+        + $" | boss {Arena.boss.transform.position} life {CharacterInfo.bossLife}" + (PlayerLoop.scene.Contains(Arena.boss) ? "" : " defeated")
+        + $" | camera yaw {Arena.camera.transform.eulerAngles.y:F1}");
 }

@@ -117,6 +117,15 @@ public class JobTests
     }
 
     [Fact]
+    public void CameraTurnsToThePlayer()
+    {
+        Play(25, KeyCode.Q);
+        Play(1);
+        var d = Player.position - Arena.camera.transform.position;
+        Assert.Equal(360 + Math.Atan2(d.x, d.z) * 180 / Math.PI, Arena.camera.transform.eulerAngles.y, 2);
+    }
+
+    [Fact]
     public void BossChargesWithASpinningSword()
     {
         var sword = Boss.sword.transform;
