@@ -149,7 +149,7 @@ public class BossAbilities : MonoBehaviour
         squaresTimer = Time.time;
         for (int i = 0; i < fourSquares.Length; i++) { 
             fourSquares[i].GetComponent<Rigidbody>().velocity = Vector3.zero;
-            fourSquares[i].transform.eulerAngles = fourSquaresOT[i].transform.parent.gameObject.transform.parent.gameObject.transform.parent.gameObject.transform.eulerAngles + new Vector3(0, i * 90, 0);
+            fourSquares[i].transform.eulerAngles = fourSquaresOT[i].parent.parent.parent.eulerAngles + new Vector3(0, i * 90, 0);
             fourSquares[i].transform.position = fourSquaresOT[i].position;      
         }
     }
