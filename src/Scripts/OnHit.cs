@@ -14,7 +14,7 @@ public class OnHit : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        hitModifier = System.Int32.Parse(name.Substring(name.Length - 1));
+        hitModifier = int.Parse(name.Substring(name.Length - 1));
     }
 
     void OnTriggerEnter(Collider other) {
